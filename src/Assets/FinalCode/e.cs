@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class e : MonoBehaviour
+{
+	public void Start()
+	{
+	}
+
+	public void HideParent()
+	{
+		this.gameObject.transform.parent.gameObject.SetActive(false);
+	}
+
+	public void Update()
+	{
+	}
+
+	public void Main()
+	{
+	}
+}
