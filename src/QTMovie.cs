@@ -24,7 +24,7 @@ public class QTMovie : MonoBehaviour {
 
 	public virtual void AppleLoadMovie ( int movieID ) {
 		movieLoaded = false;
-		string path = null;
+		string path = Application.streamingAssetsPath + "/D" + movieID + ".avi";
 		videoTextureScript.resizeVideoPaths(1);
 		videoTextureScript.videoPaths[0] = path;
 		videoTextureScript.load();
