@@ -227,8 +227,8 @@ public static class Scenes
 		var othello = Add<OthelloController>(Obj("Board", mirrorWin));
 		othello.buttonArray = new OthelloButton[64];
 		othello.myText = Label("Turn", mirrorWin, "轮到玩家一了！");
-		othello.redText = Label("P1", mirrorWin, "");
-		othello.blueText = Label("P2", mirrorWin, "");
+		othello.redText = Label("RedScore", mirrorWin, "");
+		othello.blueText = Label("BlueScore", mirrorWin, "");
 		Button winPanel = Btn("WinPanel", mirrorWin, othello.ResetGame);
 		winPanel.gameObject.SetActive(false);
 		Label("Winner", winPanel.gameObject, "");

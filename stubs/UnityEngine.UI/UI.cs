@@ -118,14 +118,26 @@ namespace UnityEngine.UI
 			}
 		}
 
+		bool typingReplaces;
+
 		public bool isFocused { get { return EventSystems.EventSystem.selected == this; } }
+
+		// Focusing selects all the text, so what is typed next replaces it.
+		public override void Select()
+		{
+			base.Select();
+			typingReplaces = true;
+		}
 
 		public void ActivateInputField() { Select(); }
 
 		internal void Type(char c)
 		{
-			if (onValidateInput != null) c = onValidateInput(current, current.Length, c);
-			if (c != '\0') text = current + c;
+			string before = typingReplaces ? string.Empty : current;
+			if (onValidateInput != null) c = onValidateInput(before, before.Length, c);
+			if (c == '\0') return;
+			typingReplaces = false;
+			text = before + c;
 		}
 
 		internal void EndEdit()
