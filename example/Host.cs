@@ -21,6 +21,7 @@ public class Host
 
 	public Host(int firstScene)
 	{
+		Engine.quitRequested = false;
 		Engine.scenes.Clear();
 		Register("Loading", Scenes.Loading);
 		Register("BROKEN_SCENE", Scenes.Game);
