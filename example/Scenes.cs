@@ -280,13 +280,13 @@ public static class Scenes
 		for (int i = 0; i < icons.Length; i++)
 		{
 			Button icon = Btn(icons[i], i == 5 ? bin : desktop);
+			if (i == 4) desktopManager.binIcon = icon.GetComponent<Image>();
 			var toggle = Add<ToggleGUI>(icon.gameObject);
 			toggle.obj = opens[i];
 			icon.onClick.AddListener(toggle.Toggle);
 			icon.GetComponent<RectTransform>().anchoredPosition = new Vector2(20, -20 - 80 * (i % 5));
 		}
 		desktopManager.myBin = bin;
-		desktopManager.binIcon = Find(desktop, "BinIcon").GetComponent<Image>();
 		desktopManager.emptyBin = Art("bin_empty", 64, 64);
 		desktopManager.fullBin = Art("bin_full", 64, 64);
 		desktopManager.myFragment = fragments;
@@ -484,12 +484,5 @@ public static class Scenes
 		transition.ftb = ftb;
 		transition.ftw = ftw;
 		transition.soundFX = effects[3];
-	}
-
-	static GameObject Find(GameObject parent, string name)
-	{
-		foreach (Transform t in parent.transform.children)
-			if (t.name == name) return t.gameObject;
-		return null;
 	}
 }

@@ -47,8 +47,8 @@ namespace UnityEngine
 		static System.Random generator = new System.Random();
 
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-		public static float value { get { return (float)generator.NextDouble(); } }
+		public static float Range(float min, float max) { return min + value * (max - min); }
+		public static float value { get { return generator.Next(0, 16777217) / 16777216f; } }
 		internal static void Seed(int seed) { generator = new System.Random(seed); }
 	}
 
