@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Return = 13, Escape = 27 }
 
 	public static class Input
 	{

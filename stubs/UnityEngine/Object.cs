@@ -258,7 +258,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public Component GetComponentInParent(Type type) { return owner.GetComponentInParent(type); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
 		internal virtual void DestroyNow()
 		{

@@ -61,8 +61,6 @@ namespace UnityEngine
 			parentTransform.children.Remove(this);
 			parentTransform.children.Add(this);
 		}
-
-		internal override void DestroyNow() { }
 	}
 
 	public class RectTransform : Transform
