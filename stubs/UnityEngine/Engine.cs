@@ -91,18 +91,18 @@ namespace UnityEngine
 			if (b is MonoBehaviour) Call((MonoBehaviour)b, "OnDisable");
 		}
 
-		internal static void Collect(Transform t, List<Behaviour> into)
+		static void Collect(Transform t, List<MonoBehaviour> into)
 		{
 			foreach (Component c in t.gameObject.components)
-				if (c is Behaviour && ((Behaviour)c).live) into.Add((Behaviour)c);
+				if (c is MonoBehaviour && ((MonoBehaviour)c).live) into.Add((MonoBehaviour)c);
 			foreach (Transform child in t.children) Collect(child, into);
 		}
 
-		internal static List<MonoBehaviour> Live()
+		static List<MonoBehaviour> Live()
 		{
-			var all = new List<Behaviour>();
+			var all = new List<MonoBehaviour>();
 			foreach (GameObject go in roots.ToArray()) Collect(go.transform, all);
-			return all.FindAll(b => b is MonoBehaviour).ConvertAll(b => (MonoBehaviour)b);
+			return all;
 		}
 
 		internal static void LoadScene(int index)
