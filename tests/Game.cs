@@ -61,6 +61,15 @@ public class Game : IDisposable
 		return -1;
 	}
 
+	// Marks watched, through the game's own bookkeeping, more than 108 clips and one of each plot flag,
+	// then opens a clip's detail.
+	public Game WatchAllThePlot()
+	{
+		foreach (int i in new[] { 37, 59, 74, 128 }) Db.MarkMovieWatched(i);
+		for (int i = 0; Db.recordsRead < 109; i++) Db.MarkMovieWatched(i);
+		return Search("glasshouse").Do("click Thumb[0]");
+	}
+
 	public bool SaveExists { get { return File.Exists(Path.Combine(saves, "SaveData.cjc")); } }
 
 	public void Dispose()

@@ -201,7 +201,7 @@ public class JobTests
 	{
 		using (var g = new Game().Begin())
 		{
-			Chat.WatchAllThePlot(g);
+			g.WatchAllThePlot();
 			g.Do("click CloseDetail", "wait 2");
 			Assert.Equal(1, g.Get<Image>("ChatIcon").color.a, 1);
 			g.Do("click ChatIcon", "wait 0.5");

@@ -108,7 +108,7 @@ public class RuleTests
 	{
 		using (var g = new Game().Begin())
 		{
-			Chat.WatchAllThePlot(g);
+			g.WatchAllThePlot();
 			g.Do("click CloseDetail", "wait 2", "click ChatIcon", "wait 0.5", "type xN", "key Return");
 			var chat = g.Db.chatWindow.GetComponent<ChatBox>();
 			Assert.Equal("FirstPing", chat.state);
