@@ -32,13 +32,13 @@ namespace UnityEngine
 		internal static bool quitRequested;
 		internal static int frameCount;
 		internal static bool sceneLoaded;
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
 		internal static void Call(MonoBehaviour b, string message)
 		{
 			MethodInfo m;
-			string key = b.GetType().FullName + "." + message;
+			var key = Tuple.Create(b.GetType(), message);
 			if (!methods.TryGetValue(key, out m))
 			{
 				for (Type t = b.GetType(); m == null && t != null; t = t.BaseType)
