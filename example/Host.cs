@@ -210,14 +210,15 @@ public class Host
 				var image = (Image)c;
 				Sprite sprite = image.overrideSprite ?? image.sprite;
 				if (sprite != null) parts.Add("image " + sprite.name);
-				if (image.color != Color.white) parts.Add("tint " + image.color);
 			}
 			else if (c is RawImage && ((RawImage)c).texture != null) parts.Add("picture " + ((RawImage)c).texture.name);
 			else if (c is Toggle) parts.Add(((Toggle)c).isOn ? "[x]" : "[ ]");
 			else if (c is InputField) parts.Add("field \"" + ((InputField)c).text + "\"" + (((InputField)c).isFocused ? " (typing)" : ""));
 			else if (c is Slider) parts.Add("slider " + ((Slider)c).value.ToString("0.00", CultureInfo.InvariantCulture));
 			else if (c is Button) parts.Add(((Button)c).interactable ? "[button]" : "[button, off]");
+			else if (c is CanvasGroup && ((CanvasGroup)c).alpha != 1) parts.Add("alpha " + ((CanvasGroup)c).alpha.ToString("0.00", CultureInfo.InvariantCulture));
 			else if (c is VideoTexture) parts.Add("video " + string.Join(",", ((VideoTexture)c).videoPaths) + (((VideoTexture)c).IsPaused ? " paused" : " playing") + " speed " + ((VideoTexture)c).VideoSpeed);
+			if (c is Graphic && ((Graphic)c).color != Color.white) parts.Add("tint " + ((Graphic)c).color);
 		}
 		if (parts.Count > 0 || depth == 0) sb.Append(new string(' ', depth * 2)).Append(t.name).Append(parts.Count > 0 ? "  " + string.Join("  ", parts) : "").Append('\n');
 		foreach (Transform child in t.children) Describe(child, depth + 1, sb);

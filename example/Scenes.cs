@@ -222,6 +222,9 @@ public static class Scenes
 		fragments.myText_R = Label("Watched", fragmentWin, "");
 		fragments.myText_B = Label("Unwatched", fragmentWin, "");
 		fragments.myText_Y = Label("LastWatched", fragmentWin, "");
+		fragments.myText_R.color = Color.red;
+		fragments.myText_B.color = Color.blue;
+		fragments.myText_Y.color = Color.yellow;
 
 		GameObject mirrorWin = Window("MirrorWindow", gameCanvasGo, false);
 		var othello = Add<OthelloController>(Obj("Board", mirrorWin));
@@ -263,7 +266,9 @@ public static class Scenes
 		chat.myEmotionManager = emotion;
 		chat.myEnvSound = env;
 		Image chatShade = Tint(UI<Image>("ChatShade", gameCanvasGo, false), new Color(0, 0, 0, 0.5f));
+		chatWin.transform.children[0].GetComponent<Button>().onClick.AddListener(() => chatShade.gameObject.SetActive(false));
 		Button chatIcon = Btn("ChatIcon", gameCanvasGo, () => chatWin.SetActive(true), () => chatShade.gameObject.SetActive(true), chat.reboot);
+		Tint(chatIcon.GetComponent<Image>(), new Color(1, 1, 1, 0));
 		var chatIconMaster = Add<ChatIconMaster>(chatIcon.gameObject);
 		chatIconMaster.soundFX = effects[2];
 		chatIcon.gameObject.SetActive(false);
@@ -325,6 +330,7 @@ public static class Scenes
 		emotion.lightFACE = flares;
 		emotion.lightSound = Sounds("FlareSound", 3, audio);
 		emotion.dullScreen = Add<CanvasGroup>(dull.gameObject);
+		emotion.dullScreen.alpha = 0;
 		emotion.environmentSounds = ambience;
 		emotion.reflectionImage = reflection;
 

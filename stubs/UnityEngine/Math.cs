@@ -84,6 +84,7 @@ namespace UnityEngine
 
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
+		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
 		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
