@@ -74,7 +74,8 @@ public class Host
 				Frame();
 				break;
 			case "key":
-				var key = (KeyCode)Enum.Parse(typeof(KeyCode), rest, true);
+				KeyCode key;
+				if (!Enum.TryParse(rest, true, out key)) goto default;
 				Input.Press(key);
 				Frame();
 				Input.Release(key);
@@ -85,10 +86,14 @@ public class Host
 				break;
 			case "drag":
 				int cut = rest.LastIndexOf(' ');
-				Drag(rest.Substring(0, cut), float.Parse(rest.Substring(cut + 1), CultureInfo.InvariantCulture));
+				float value;
+				if (cut < 0 || !float.TryParse(rest.Substring(cut + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out value)) goto default;
+				Drag(rest.Substring(0, cut), value);
 				break;
 			case "wait":
-				Wait(float.Parse(rest, CultureInfo.InvariantCulture));
+				float seconds;
+				if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) goto default;
+				Wait(seconds);
 				break;
 			case "look":
 				Look(rest);
@@ -147,7 +152,7 @@ public class Host
 			if (open > 0)
 			{
 				name = part.Substring(0, open);
-				index = int.Parse(part.Substring(open + 1, part.Length - open - 2));
+				if (!part.EndsWith("]") || !int.TryParse(part.Substring(open + 1, part.Length - open - 2), NumberStyles.None, CultureInfo.InvariantCulture, out index)) return null;
 			}
 			var matches = new List<GameObject>();
 			foreach (GameObject root in scope) Search(root, name, matches);

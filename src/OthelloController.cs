@@ -69,7 +69,7 @@ public class OthelloController : MonoBehaviour {
 			else {
 				playerID = 1;
 			}
-			if (CanPlayerMove() != oneOk) {
+			if (CanPlayerMove() != oneOk && (redScore + blueScore) != 64) {
 				EndOfGame();
 			}
 		}

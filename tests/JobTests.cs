@@ -13,6 +13,9 @@ public class JobTests
 		{
 			Assert.Null(Game.Shown("ContinueButton"));
 			Assert.Null(Game.Shown("CreditsButton"));
+			g.Do("key Enterr", "drag Volume", "wait soon", "click StartButton[x]");
+			Assert.Contains("commands:", g.screen.ToString());
+			Assert.Contains("(nothing called StartButton[x] on screen)", g.screen.ToString());
 			g.Do("click StartButton", "wait 3");
 			Assert.Null(Game.Shown("GameCanvas"));
 			Assert.InRange(g.Get<CanvasRenderer>("Letter0").GetColor().a, 0.2f, 0.3f);

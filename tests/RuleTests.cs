@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,11 +51,18 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void A_save_from_another_build_binds_to_this_builds_types()
+	public void A_save_from_another_build_binds_to_this_builds_types_only_and_a_corrupt_one_lets_its_file_go()
 	{
 		var binder = new VersionDeserializationBinder();
 		Assert.Equal(typeof(SaveData), binder.BindToType("Assembly-CSharp, Version=1.2.3.4, Culture=neutral, PublicKeyToken=null", "SaveData"));
-		Assert.Equal(typeof(string), binder.BindToType("mscorlib, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089", "System.String"));
+		Assert.Throws<SerializationException>(() => binder.BindToType("mscorlib, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089", "System.Collections.ArrayList"));
+		using (var g = new Game())
+		{
+			string path = Path.Combine(Application.persistentDataPath, "Corrupt.cjc");
+			File.WriteAllText(path, "not a save");
+			Assert.Throws<SerializationException>(() => g.Db.mySaveController.Load(path));
+			File.Open(path, FileMode.Open).Close();
+		}
 	}
 
 	[Fact]
@@ -190,7 +198,7 @@ public class RuleTests
 			Assert.NotNull(Game.Shown("DullScreen"));
 			Light flare = g.Emotion.chosenFlareLight;
 			Assert.True(flare.gameObject.activeSelf);
-			g.Do("wait 4.2");
+			g.Do("wait 5.1");
 			Assert.False(flare.gameObject.activeSelf);
 			Assert.Null(Game.Shown("DullScreen"));
 			g.Emotion.AddScore(100);

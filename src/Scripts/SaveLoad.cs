@@ -196,12 +196,16 @@ public class SaveLoad : MonoBehaviour {
 		FileStream file = File.Open (filePath, FileMode.Open);		
 		BinaryFormatter bf = new BinaryFormatter ();
 		bf.Binder = new VersionDeserializationBinder ();
-		object loaded = bf.Deserialize( (Stream)file );
+		object loaded;
+		try {
+			loaded = bf.Deserialize( (Stream)file );
+		} finally {
+			file.Close ();
+		}
 		if( !(loaded is SaveData) ) {
 			loaded = RuntimeServices.Coerce( loaded, typeof(SaveData) );
 		}
 		saveData = (SaveData)loaded;
-		file.Close ();		
 
 		myMegaDatabase.favedClips = (UnityScript.Lang.Array) saveData.playerFaves;
 		myMegaDatabase.historyList = (UnityScript.Lang.Array) saveData.playerHistory;		

@@ -2,7 +2,8 @@ using System;
 using System.Reflection;
 using System.Runtime.Serialization;
 
-// Binds a saved type to the type of that name in the running assembly, so a save from another build still loads.
+// Binds a saved type to the type of that name in the running assembly, so a save from another build still loads;
+// a type from anywhere else is refused.
 public sealed class VersionDeserializationBinder : SerializationBinder {
 
 	public override Type BindToType(string assemblyName, string typeName) {
@@ -12,6 +13,6 @@ public sealed class VersionDeserializationBinder : SerializationBinder {
 				return local;
 			}
 		}
-		return Type.GetType(typeName + ", " + assemblyName);
+		throw new SerializationException("A save may hold only this game's types, not " + typeName);
 	}
 }

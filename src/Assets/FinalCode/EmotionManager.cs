@@ -78,7 +78,7 @@ public class EmotionManager : MonoBehaviour
 			this.chosenLightSound = this.lightSound[this.whichLight];
 			this.chosenFlareLight.intensity = faceStart;
 			this.chosenFlareLight.gameObject.SetActive(true);
-			if (!(UnityEngine.Random.Range(0, 1) <= 0.50f))
+			if (!(UnityEngine.Random.Range(0f, 1f) <= 0.50f))
 			{
 				this.whichLight++;
 			}
@@ -146,7 +146,7 @@ public class EmotionManager : MonoBehaviour
 		this.emotionScore = (this.emotionScore + score) / 2;
 		if (!(this.emotionScore <= this.emotionThreshold))
 		{
-			this.flareDelay = UnityEngine.Random.Range(1, 2);
+			this.flareDelay = UnityEngine.Random.Range(1f, 2f);
 			this.flareDuration = this.baseFlareDuration + this.flareDelay;
 			this.Flare();
 		}

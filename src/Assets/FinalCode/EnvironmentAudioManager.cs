@@ -35,11 +35,11 @@ public class EnvironmentAudioManager : MonoBehaviour
 	{
 		if (i == 0)
 		{
-			this.mouseDownSFX[UnityEngine.Random.Range(0, this.mouseDownSFX.Length - 1)].Play();
+			this.mouseDownSFX[UnityEngine.Random.Range(0, this.mouseDownSFX.Length)].Play();
 		}
 		else
 		{
-			this.mouseUpSFX[UnityEngine.Random.Range(0, this.mouseUpSFX.Length - 1)].Play();
+			this.mouseUpSFX[UnityEngine.Random.Range(0, this.mouseUpSFX.Length)].Play();
 		}
 	}
 
@@ -47,13 +47,13 @@ public class EnvironmentAudioManager : MonoBehaviour
 	{
 		if (!this.turnOffAudio)
 		{
-			this.enterSFX[UnityEngine.Random.Range(0, this.enterSFX.Length - 1)].Play();
+			this.enterSFX[UnityEngine.Random.Range(0, this.enterSFX.Length)].Play();
 		}
 	}
 
 	public void DriveGurgle()
 	{
-		this.gurgleSFX[UnityEngine.Random.Range(0, this.gurgleSFX.Length - 1)].Play();
+		this.gurgleSFX[UnityEngine.Random.Range(0, this.gurgleSFX.Length)].Play();
 	}
 
 	public void PlayKeyboardClick()
@@ -70,7 +70,7 @@ public class EnvironmentAudioManager : MonoBehaviour
 			else if (this.alternateKeys == 1)
 			{
 				this.alternateKeys = 2;
-				whichKey = this.keyboardSFX[(int)(UnityEngine.Random.Range(lastIndex / 3f, (float)lastIndex) * 2f / 3f)];
+				whichKey = this.keyboardSFX[(int)UnityEngine.Random.Range(lastIndex / 3f, lastIndex * 2f / 3f)];
 			}
 			else
 			{

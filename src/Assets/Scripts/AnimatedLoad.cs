@@ -39,6 +39,7 @@ public class AnimatedLoad : MonoBehaviour {
 			if(addedtime > 1){
 
 
+				addedtime = 0;
 				dots = dots + 1;
 
 				if(dots > 3){dots = 0;}

@@ -8,7 +8,7 @@ public class LightFlicker: MonoBehaviour
 	public float baseLight;
 	public float delta;
 	public bool changeColor;
-	public int changeColorTime;
+	public float changeColorTime;
 
 	public LightFlicker() 
 	{
@@ -38,7 +38,7 @@ public class LightFlicker: MonoBehaviour
 					{
 						myLight.color = Color.red;
 					}
-					changeColorTime =(int)(Time.time + 0.5F);
+					changeColorTime =Time.time + 0.5F;
 				} 
 			} 
 			else
