@@ -43,7 +43,7 @@ public static class Scenes
 	{
 		GameObject w = UI<Image>(name, parent, active).gameObject;
 		var close = Btn("Close", w);
-		close.onClick.AddListener(Add<e>(close.gameObject).HideParent);
+		close.onClick.AddListener(Add<HideParentButton>(close.gameObject).HideParent);
 		return w;
 	}
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class e : MonoBehaviour
+public class HideParentButton : MonoBehaviour
 {
 	public void Start()
 	{
