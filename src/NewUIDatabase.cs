@@ -125,10 +125,9 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual void  Update ()
 	{
-		var truth = true;
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			if (this.textBoxParent.moviePlaying == truth)
+			if (this.textBoxParent.moviePlaying)
 			{
 				this.textBoxParent.AbortTheVideo();
 			}
@@ -140,19 +139,19 @@ public class NewUIDatabase : MonoBehaviour
 				}
 				else
 				{
-					if (this.creditsCanvas.gameObject.activeInHierarchy == truth)
+					if (this.creditsCanvas.gameObject.activeInHierarchy)
 					{
 						this.creditsFader.KillMe();
 					}
 					else
 					{
-						if (this.quitWindow.gameObject.activeInHierarchy == truth)
+						if (this.quitWindow.gameObject.activeInHierarchy)
 						{
 							this.myTransitionManager.Quit();
 						}
 						else
 						{
-							if (this.chatWindow.activeInHierarchy == truth)
+							if (this.chatWindow.activeInHierarchy)
 							{
 								this.chatWindow.SetActive(false);
 								this.chatShader.gameObject.SetActive(false);
@@ -166,7 +165,7 @@ public class NewUIDatabase : MonoBehaviour
 				}
 			}
 		}
-		if (this.hourGlassOn == truth)
+		if (this.hourGlassOn)
 		{
 			if (Time.time >= this.timeToStop)
 			{
@@ -216,12 +215,9 @@ public class NewUIDatabase : MonoBehaviour
 			{
 				object[] myArray = fixData.ToArray();
 				UnityRuntimeServices.Update(enumerator2, fixData);
-				UnityEngine.UI.Image imageBox = null;
-				imageBox = UnityEngine.Object.Instantiate(this.imageBoxPrefab);
+				UnityEngine.UI.Image imageBox = UnityEngine.Object.Instantiate(this.imageBoxPrefab);
 				imageBox.transform.SetParent(this.panelParent.transform, false);
-				float loc_x = 105 * queryNumber;
-				float loc_y = 0;
-				imageBox.rectTransform.anchoredPosition = new Vector2(loc_x, loc_y);
+				imageBox.rectTransform.anchoredPosition = new Vector2(105 * queryNumber, 0);
 				imageBox.overrideSprite = Sprite.Create(this.getThumbnail((string)myArray[8]), new Rect(0, 0, 320, 241), new Vector2(0.5f, 0.5f), 1);
 				ClickyBox loc_ClickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
 				loc_ClickyBox.masterDatabaseObject = this;
@@ -232,12 +228,9 @@ public class NewUIDatabase : MonoBehaviour
 				}
 				else
 				{
-					UnityEngine.UI.Image noticeImageBox = null;
-					noticeImageBox = UnityEngine.Object.Instantiate(this.iconNewPrefab);
+					UnityEngine.UI.Image noticeImageBox = UnityEngine.Object.Instantiate(this.iconNewPrefab);
 					noticeImageBox.transform.SetParent(imageBox.transform, false);
-					float loc2_x = 20;
-					float loc2_y = -20;
-					noticeImageBox.rectTransform.anchoredPosition = new Vector2(loc2_x, loc2_y);
+					noticeImageBox.rectTransform.anchoredPosition = new Vector2(20, -20);
 				}
 			}
 			queryNumber++;
@@ -249,16 +242,14 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual void  ShutDetailText ()
 	{
-		object temp_Object = this.dataUID[this.textBoxButton.myIndex];
-		ArrayList dummyArray = (ArrayList)temp_Object;
-		dummyArray[7] = this.userTags.text;
+		ArrayList clip = (ArrayList)this.dataUID[this.textBoxButton.myIndex];
+		clip[7] = this.userTags.text;
 		this.textBoxParent.gameObject.SetActive(false);
 	}
 	public virtual void  UpdateDetailText ()
 	{
-		object temp_Object2 = this.dataUID[this.textBoxButton.myIndex];
-		ArrayList dummyArray = (ArrayList)temp_Object2;
-		dummyArray[7] = this.userTags.text;
+		ArrayList clip = (ArrayList)this.dataUID[this.textBoxButton.myIndex];
+		clip[7] = this.userTags.text;
 	}
 	public virtual void  MyButtonPressed ()
 	{
@@ -354,8 +345,7 @@ public class NewUIDatabase : MonoBehaviour
 			}
 			if (this.historyList.length > 0)
 			{
-				object temp_Object = this.historyList[this.historyList.length - 1];
-				currentText = (string)temp_Object;
+				currentText = (string)this.historyList[this.historyList.length - 1];
 				currentText = currentText.Substring(0, currentText.IndexOf(" ("));
 			}
 			else
@@ -371,25 +361,20 @@ public class NewUIDatabase : MonoBehaviour
 			if (this.myTextField.text.ToLower() != currentText.ToLower())
 			{
 				this.historyList.Push(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text, " ("), this.databaseData.Count), ")"));
-				UnityEngine.UI.Text history = null;
-				history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
+				UnityEngine.UI.Text history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
 				string truncText = null;
-				string leftS = " (";
-				string rightS = ")";
 				if (this.myTextField.text.Length > 15)
 				{
 					truncText = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text.Substring(0, 13), "..."), " ("), this.databaseData.Count), ")");
 				}
 				else
 				{
-					truncText = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text, leftS), this.databaseData.Count.ToString()), rightS);
+					truncText = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text, " ("), this.databaseData.Count.ToString()), ")");
 				}
 				history.text = truncText;
 				((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = this.myTextField.text;
 				history.transform.SetParent(this.historyParent.transform, false);
-				int loc_x = 10;
-				int loc_y = -10 - 20 * (this.historyList.length - 1);
-				history.rectTransform.anchoredPosition = new Vector2(loc_x, loc_y);
+				history.rectTransform.anchoredPosition = new Vector2(10, -10 - 20 * (this.historyList.length - 1));
 				((HistoryItem)history.GetComponent(typeof(HistoryItem))).masterDatabaseObject = this.gameObject;
 				((RectTransform)this.historyParent.GetComponent(typeof(RectTransform))).sizeDelta = new Vector2(220, Mathf.Max(20 * this.historyList.length + 20, 148));
 				if (this.steamAchievementObject != null)
@@ -419,8 +404,7 @@ public class NewUIDatabase : MonoBehaviour
 			while (enumerator2.MoveNext())
 			{
 				string s = (string)enumerator2.Current;
-				UnityEngine.UI.Text history = null;
-				history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
+				UnityEngine.UI.Text history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
 				string sp = s.Split("("[0])[0];
 				UnityRuntimeServices.Update(enumerator2, s);
 				string spe = Boo.Lang.Runtime.RuntimeServices.op_Addition(" (", s.Split("("[0])[1]);
@@ -436,9 +420,7 @@ public class NewUIDatabase : MonoBehaviour
 					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = sp;
 				}
 				history.transform.SetParent(this.historyParent.transform, false);
-				int loc_x = 10;
-				int loc_y = -10 - 20 * queryNumber;
-				history.rectTransform.anchoredPosition = new Vector2(loc_x, loc_y);
+				history.rectTransform.anchoredPosition = new Vector2(10, -10 - 20 * queryNumber);
 				((HistoryItem)history.GetComponent(typeof(HistoryItem))).masterDatabaseObject = this.gameObject;
 				queryNumber++;
 			}
@@ -447,10 +429,8 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual UnityEngine.Texture2D getThumbnail (string dayIndexString)
 	{
-		string g = Regex.Replace(Boo.Lang.Runtime.RuntimeServices.op_Addition("thumbs/D", dayIndexString), " ", string.Empty);
-		UnityEngine.Texture2D thmnl = null;
-		thmnl = (UnityEngine.Texture2D)Resources.Load(g, typeof(UnityEngine.Texture2D));
-		return thmnl;
+		string path = Regex.Replace(Boo.Lang.Runtime.RuntimeServices.op_Addition("thumbs/D", dayIndexString), " ", string.Empty);
+		return (UnityEngine.Texture2D)Resources.Load(path, typeof(UnityEngine.Texture2D));
 	}
 	public virtual UnityScript.Lang.Array RecordQuery ()
 	{
@@ -480,14 +460,10 @@ public class NewUIDatabase : MonoBehaviour
 		int queryNumber = 0;
 		for (int i = 0; i < list.Length; i++)
 		{
-			UnityEngine.UI.Image imageBox = null;
-			imageBox = UnityEngine.Object.Instantiate(this.imageBoxPrefab);
+			UnityEngine.UI.Image imageBox = UnityEngine.Object.Instantiate(this.imageBoxPrefab);
 			imageBox.transform.SetParent(this.panelParent.transform, false);
-			float loc_x = 105 * queryNumber;
-			float loc_y = 0;
-			imageBox.rectTransform.anchoredPosition = new Vector2(loc_x, loc_y);
-			object temp_Object = this.dataUID[list[i]];
-			ArrayList thisClip = (ArrayList)temp_Object;
+			imageBox.rectTransform.anchoredPosition = new Vector2(105 * queryNumber, 0);
+			ArrayList thisClip = (ArrayList)this.dataUID[list[i]];
 			imageBox.overrideSprite = Sprite.Create(this.getThumbnail((string)thisClip[8]), new Rect(0, 0, 320, 241), new Vector2(0.5f, 0.5f), 1);
 			ClickyBox loc_ClickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
 			loc_ClickyBox.masterDatabaseObject = this;
@@ -498,12 +474,9 @@ public class NewUIDatabase : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.UI.Image noticeImageBox = null;
-				noticeImageBox = UnityEngine.Object.Instantiate(this.iconNewPrefab);
+				UnityEngine.UI.Image noticeImageBox = UnityEngine.Object.Instantiate(this.iconNewPrefab);
 				noticeImageBox.transform.SetParent(imageBox.transform, false);
-				float loc2_x = 20;
-				float loc2_y = -20;
-				noticeImageBox.rectTransform.anchoredPosition = new Vector2(loc2_x, loc2_y);
+				noticeImageBox.rectTransform.anchoredPosition = new Vector2(20, -20);
 			}
 			if (this.lastDetailID == list[i])
 			{
@@ -518,8 +491,7 @@ public class NewUIDatabase : MonoBehaviour
 	{
 		this.lastClickyBox = cbox;
 		this.lastDetailID = myIndex;
-		object temp_Object = this.dataUID[myIndex];
-		ArrayList myArray = (ArrayList)temp_Object;
+		ArrayList myArray = (ArrayList)this.dataUID[myIndex];
 		int myParsedTime = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(myArray[15]);
 		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(myArray[4], true))
 		{
@@ -535,8 +507,7 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual void  MarkMovieWatched (int myIndex)
 	{
-		object temp_Object = this.dataUID[myIndex];
-		ArrayList thisClip = (ArrayList)temp_Object;
+		ArrayList thisClip = (ArrayList)this.dataUID[myIndex];
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisClip[4], true))
 		{
 			thisClip[4] = true;
@@ -688,9 +659,7 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual ArrayList getClip (int myIndex)
 	{
-		object temp_Object = this.dataUID[myIndex];
-		ArrayList fixData = (ArrayList)temp_Object;
-		return fixData;
+		return (ArrayList)this.dataUID[myIndex];
 	}
 	public virtual object GetRandom ()
 	{
@@ -759,15 +728,11 @@ public class NewUIDatabase : MonoBehaviour
 		while (enumerator2.MoveNext())
 		{
 			int i = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(enumerator2.Current);
-			object temp_Object = this.dataUID[i];
-			ArrayList thisClip = (ArrayList)temp_Object;
+			ArrayList thisClip = (ArrayList)this.dataUID[i];
 			UnityRuntimeServices.Update(enumerator2, i);
-			UnityEngine.UI.Image imageBox = null;
-			imageBox = UnityEngine.Object.Instantiate(this.favedImageBoxPrefab);
+			UnityEngine.UI.Image imageBox = UnityEngine.Object.Instantiate(this.favedImageBoxPrefab);
 			imageBox.transform.SetParent(this.panelParentSession.transform, false);
-			float loc_x = 105 * queryNumber;
-			float loc_y = 0;
-			imageBox.rectTransform.anchoredPosition = new Vector2(loc_x, loc_y);
+			imageBox.rectTransform.anchoredPosition = new Vector2(105 * queryNumber, 0);
 			imageBox.overrideSprite = Sprite.Create(this.getThumbnail((string)thisClip[8]), new Rect(0, 0, 320, 241), new Vector2(0.5f, 0.5f), 1);
 			ClickyBox loc_ClickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
 			loc_ClickyBox.masterDatabaseObject = this;
@@ -778,12 +743,9 @@ public class NewUIDatabase : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.UI.Image noticeImageBox = null;
-				noticeImageBox = UnityEngine.Object.Instantiate(this.iconNewPrefab);
+				UnityEngine.UI.Image noticeImageBox = UnityEngine.Object.Instantiate(this.iconNewPrefab);
 				noticeImageBox.transform.SetParent(imageBox.transform, false);
-				float loc2_x = 20;
-				float loc2_y = -20;
-				noticeImageBox.rectTransform.anchoredPosition = new Vector2(loc2_x, loc2_y);
+				noticeImageBox.rectTransform.anchoredPosition = new Vector2(20, -20);
 			}
 			queryNumber++;
 		}
@@ -792,13 +754,12 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual void  refreshFaves ()
 	{
-		var truth = true;
 		UnityScript.Lang.Array childList = new UnityScript.Lang.Array();
 		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.panelParentSession.transform);
 		while (enumerator.MoveNext())
 		{
 			Transform myChildTransform = (Transform)enumerator.Current;
-			if (myChildTransform.gameObject.activeSelf == truth)
+			if (myChildTransform.gameObject.activeSelf)
 			{
 				childList.Add(myChildTransform);
 				UnityRuntimeServices.Update(enumerator, myChildTransform);

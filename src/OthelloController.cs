@@ -47,7 +47,6 @@ public class OthelloController : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator PlayMove ( int id , OthelloButton but ) {
-		bool oneOk = true;
 		int x = id % 8;
 		int y = id / 8;
 		if (IsValid(x, y, playerID, true)) {
@@ -61,7 +60,7 @@ public class OthelloController : MonoBehaviour {
 		}
 		CountScores();
 		yield return null;
-		if (CanPlayerMove() != oneOk) {
+		if (!CanPlayerMove()) {
 			print("NO VALID MOVE!");
 			if (playerID == 1) {
 				playerID = 2;
@@ -69,7 +68,7 @@ public class OthelloController : MonoBehaviour {
 			else {
 				playerID = 1;
 			}
-			if (CanPlayerMove() != oneOk && (redScore + blueScore) != 64) {
+			if (!CanPlayerMove() && (redScore + blueScore) != 64) {
 				EndOfGame();
 			}
 		}
@@ -138,18 +137,14 @@ public class OthelloController : MonoBehaviour {
 	public virtual void CountScores () {
 		int redCount = 0;
 		int blueCount = 0;
-		do {
-		    int i;
-		    i = 0;
-		    for (; i < 64; ++i) {
-				if (buttonArray[i].value == 1) {
-					redCount++;
-				}
-				else if (buttonArray[i].value == 2) {
-					blueCount++;
-				}
+		for (int i = 0; i < 64; ++i) {
+			if (buttonArray[i].value == 1) {
+				redCount++;
 			}
-		} while (false);
+			else if (buttonArray[i].value == 2) {
+				blueCount++;
+			}
+		}
 		redScore = redCount;
 		blueScore = blueCount;
 		UpdateScoreGUI();
@@ -185,8 +180,7 @@ public class OthelloController : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator DeleteGame () {
-		int i = 0;
-		for (; i < 64; ++i) {
+		for (int i = 0; i < 64; ++i) {
 			UnityEngine.Object.Destroy(buttonArray[i].gameObject);
 		}
 		yield return null;
@@ -218,10 +212,8 @@ public class OthelloController : MonoBehaviour {
 			return false;
 		}
 		else {
-			int i = startX;
-			for (; i <= endX; i++) {
-				int j = startY;
-				for (; j <= endY; j++) {
+			for (int i = startX; i <= endX; i++) {
+				for (int j = startY; j <= endY; j++) {
 					if ((i == x) && (j == y)) {
 						continue;
 					}
@@ -242,11 +234,8 @@ public class OthelloController : MonoBehaviour {
 								}
 								if (BoardValue(u, v) == colour) {
 									retVal = true;
-									int k;
-									k = 0;
 									if (change_ok) {
-										k = 1;
-										for (; k < count; k++) {
+										for (int k = 1; k < count; k++) {
 											int s = x + (k * dx);
 											int t = y + (k * dy);
 											SetBoardValue(s, t, colour);

@@ -191,8 +191,6 @@ public class SaveLoad : MonoBehaviour {
 	}
 
 	public virtual void Load(string filePath) {		
-		SaveData saveData = new SaveData();
-
 		FileStream file = File.Open (filePath, FileMode.Open);		
 		BinaryFormatter bf = new BinaryFormatter ();
 		bf.Binder = new VersionDeserializationBinder ();
@@ -205,7 +203,7 @@ public class SaveLoad : MonoBehaviour {
 		if( !(loaded is SaveData) ) {
 			loaded = RuntimeServices.Coerce( loaded, typeof(SaveData) );
 		}
-		saveData = (SaveData)loaded;
+		SaveData saveData = (SaveData)loaded;
 
 		myMegaDatabase.favedClips = (UnityScript.Lang.Array) saveData.playerFaves;
 		myMegaDatabase.historyList = (UnityScript.Lang.Array) saveData.playerHistory;		

@@ -36,8 +36,7 @@ public class SettingsWindow : MonoBehaviour {
 	}
 
 	public virtual void RefreshSettings() {
-		bool truthy = (alreadyRefreshedThisFrame == true);
-		if (truthy) { 
+		if (alreadyRefreshedThisFrame) { 
 			return;
 		}
 		alreadyRefreshedThisFrame = true;
@@ -49,9 +48,8 @@ public class SettingsWindow : MonoBehaviour {
 	}
 
 	public virtual void ChangeGlareoption() {
-		bool assTrue = true;
 		myDB.glareEnabled = glareToggle.isOn;
-		if (glareToggle.isOn == assTrue) {
+		if (glareToggle.isOn) {
 			dirtImage.enabled = false;
 			scanImage.enabled = false;
 			fishEye.enabled = false;

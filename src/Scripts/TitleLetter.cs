@@ -22,9 +22,8 @@ public class TitleLetter : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		bool iWasTheLastOne = true;
 		if(state == 1 && !(Time.time <= timeToDie)) {
-			if(iAmTheLastOne == iWasTheLastOne) {
+			if(iAmTheLastOne) {
 				theCanvas.gameObject.SetActive(true);
 				gameCamera.gameObject.SetActive(true);
 				crossFader.gameObject.SetActive(true);

@@ -17,8 +17,7 @@ public class ToggleGUI : MonoBehaviour {
 	}
 
 	public virtual void Toggle() {
-		bool isActiveinHierarchy = true;
-		if (obj.activeInHierarchy == isActiveinHierarchy) {
+		if (obj.activeInHierarchy) {
 			obj.SetActive(false);
 		} else {
 			obj.SetActive(true);

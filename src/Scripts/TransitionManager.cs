@@ -35,11 +35,10 @@ public class TransitionManager : MonoBehaviour {
 	}
 
 	public virtual System.Collections.IEnumerator NowDoExit()  {
-		bool finishedGameEnd = true;
 		fading = false;
 		ftb.color = new Color(0, 0, 0, 1);
 		yield return null;
-		if(myChat.state == "LockedOff" && myDB.finishedGame != finishedGameEnd ) {
+		if(myChat.state == "LockedOff" && !myDB.finishedGame) {
 			myDB.finishedGame = true;
 			mySaveLoad.Save();
 			creditsCamera.gameObject.SetActive(true);
@@ -51,8 +50,7 @@ public class TransitionManager : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		bool assTimeToDie = true;
-		if(fading == assTimeToDie) {
+		if(fading) {
 			if(Time.time > timetoDie) {
 				StartCoroutine(NowDoExit());
 			} else {
@@ -68,9 +66,8 @@ public class TransitionManager : MonoBehaviour {
 	}
 
 	public virtual void Quit() {
-		bool finishedGameEnd = true;
 		if(fading == false) {
-			if(myChat.state == "LockedOff" && myDB.finishedGame != finishedGameEnd ) {
+			if(myChat.state == "LockedOff" && !myDB.finishedGame) {
 				
 			} else {
 				mySaveLoad.Save();

@@ -15,22 +15,17 @@ public class VideoSlider : MonoBehaviour {
 
 	public virtual void OnEnable() {
 
-		float duration = new float();
-		float position = new float();
-		duration = myAVP.MovieInstance.DurationSeconds;
-		position = myAVP.MovieInstance.PositionSeconds/duration;
+		float duration = myAVP.MovieInstance.DurationSeconds;
+		float position = myAVP.MovieInstance.PositionSeconds/duration;
 		lastSet = position;
 		mySlider.value = position;
 
 	}
 
 	public virtual void Update() {
-		bool assTrue = true;
-		float duration = new float();
-		float position = new float();
-		if(myClip.subtitleDirty != assTrue) {
-				duration = myAVP.MovieInstance.DurationSeconds;
-				position = myAVP.MovieInstance.PositionSeconds/duration;
+		if(!myClip.subtitleDirty) {
+				float duration = myAVP.MovieInstance.DurationSeconds;
+				float position = myAVP.MovieInstance.PositionSeconds/duration;
 				lastSet = position;
 				mySlider.value = position;
 		}
@@ -38,11 +33,8 @@ public class VideoSlider : MonoBehaviour {
 
 	public virtual void OnValueChanged() {
 		if(mySlider.value != lastSet) {
-				float duration = new float();
-				float position = new float();
-
-				duration = myAVP.MovieInstance.DurationSeconds;
-				position = duration * mySlider.value;
+				float duration = myAVP.MovieInstance.DurationSeconds;
+				float position = duration * mySlider.value;
 				myAVP.Pause();
 				myClip.movieScrub = position;
 				myClip.subtitleDirty = true;

@@ -28,9 +28,8 @@ public class FluroTubeManager : MonoBehaviour
 		Color tempColor;
 		if (this.state == 0)
 		{
-			float fullAlpha = 1f;
 			tempColor = myMaterial.color;
-			tempColor.a = fullAlpha;
+			tempColor.a = 1f;
 			myMaterial.color = tempColor;
 			if (!(UnityEngine.Random.Range((float)0, 1f) <= 0.9985f))
 			{

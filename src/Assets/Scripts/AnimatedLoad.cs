@@ -19,15 +19,12 @@ public class AnimatedLoad : MonoBehaviour {
 	IEnumerator LoadTheGame(){
 
 
-		bool loaded = true;
-
-
 		async = Application.LoadLevelAsync("BROKEN_SCENE");
 		
 		print ("Started load!");
 
 		// Loop until the level is loaded
-		while (async.isDone != loaded)
+		while (!async.isDone)
 		{
 
 			//Add up my deltaTime

@@ -429,11 +429,7 @@ public class ChatBox : MonoBehaviour {
 			
 	}
 		//create two texts, the name and tyhe message.
-		Text writingChild = null;
-		Text writingChild2 = null;
-		
-
-		writingChild = Instantiate(textPrefab);
+		Text writingChild = Instantiate(textPrefab);
 		writingChild.text = text;
 		if(color != Color.grey){
 			writingChild.color = new Color(0.2f, 0.2f, 0.2f, 1);
@@ -449,7 +445,7 @@ public class ChatBox : MonoBehaviour {
 
 		if(nameString != string.Empty){ //if we actually have a name to display
 		
-			writingChild2 = Instantiate (textPrefab);
+			Text writingChild2 = Instantiate (textPrefab);
 			writingChild2.text = nameString;
 			writingChild2.color = color;
 			
@@ -475,8 +471,7 @@ public class ChatBox : MonoBehaviour {
 	lines = lines - 1;
 	}
 
-		Text writingChild = null;
-		writingChild = Instantiate(textPrefab);
+		Text writingChild = Instantiate(textPrefab);
 		writingChild.text = text;
 		writingChild.color = color;
 
