@@ -666,7 +666,7 @@ public class NewUIDatabase : MonoBehaviour
 		float rc = (float)this.recordsRead;
 		rc /= 271;
 		float bias = rc * rc * rc / 2;
-		if (!(UnityEngine.Random.Range(0f, 1f) < bias))
+		if (UnityEngine.Random.Range(0f, 1f) >= bias)
 		{
 			float rand = UnityEngine.Random.Range(0f, 1f);
 			rand = rand * rand * 270;

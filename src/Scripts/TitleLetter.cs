@@ -22,7 +22,7 @@ public class TitleLetter : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		if(state == 1 && !(Time.time <= timeToDie)) {
+		if(state == 1 && Time.time > timeToDie) {
 			if(iAmTheLastOne) {
 				theCanvas.gameObject.SetActive(true);
 				gameCamera.gameObject.SetActive(true);

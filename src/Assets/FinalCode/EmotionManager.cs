@@ -7,10 +7,10 @@ public class EmotionManager : MonoBehaviour
 {
 	public AudioSource musicForDucking;
 	public string isDucking = "NULL";
-	public float duckINDuration = 0.50f;
+	public float duckINDuration = 0.5f;
 	public float duckOUTDuration = 2f;
-	public float duckStartTime = 0.50f;
-	public float duckDuration = 0.50f;
+	public float duckStartTime = 0.5f;
+	public float duckDuration = 0.5f;
 	public float currentDeltaVolume = 1f;
 	public float currentStartVolume = 1f;
 	public Light[] lightFACE;
@@ -28,7 +28,7 @@ public class EmotionManager : MonoBehaviour
 	public float flickerScalar = 100f;
 	public float flickerRatio = 0.75f;
 	public int emotionThreshold = 50;
-	public float flickerDelta = 0.50f;
+	public float flickerDelta = 0.5f;
 	public AudioSource[] lightSound;
 	public AudioSource chosenLightSound;
 	public float emotionScore = 50f;
@@ -52,7 +52,7 @@ public class EmotionManager : MonoBehaviour
 
 		float aspectRatio = Camera.main.aspect;
 		Vignetting vignette = (Vignetting)this.GetComponent(typeof(Vignetting));
-		if (!(aspectRatio >= 1.5f))
+		if (aspectRatio < 1.5f)
 		{
 			vignette.intensity = 3.5f;
 			vignette.chromaticAberration = 2;
@@ -66,7 +66,7 @@ public class EmotionManager : MonoBehaviour
 
 	public void Flare()
 	{
-		if (!(Time.time - this.lastTriggered < 60f))
+		if (Time.time - this.lastTriggered >= 60f)
 		{
 			this.lastTriggered = Time.time;
 			if (this.isFlaring)
@@ -78,7 +78,7 @@ public class EmotionManager : MonoBehaviour
 			this.chosenLightSound = this.lightSound[this.whichLight];
 			this.chosenFlareLight.intensity = faceStart;
 			this.chosenFlareLight.gameObject.SetActive(true);
-			if (!(UnityEngine.Random.Range(0f, 1f) <= 0.50f))
+			if (UnityEngine.Random.Range(0f, 1f) > 0.5f)
 			{
 				this.whichLight++;
 			}
@@ -101,35 +101,35 @@ public class EmotionManager : MonoBehaviour
 		if (this.isFlaring)
 		{
 			float delta = Time.time - this.flareStartTime;
-			if (!(delta <= this.flareDuration))
+			if (delta > this.flareDuration)
 			{
 				this.isFlaring = false;
 				this.dullScreen.gameObject.SetActive(false);
 				chosenFlareLight.intensity = faceStart;
 				chosenFlareLight.gameObject.SetActive(false);
 			}
-			else if (!(delta <= this.flareDelay))
+			else if (delta > this.flareDelay)
 			{
 				delta -= this.flareDelay;
 				float scale = 1f - delta / (flareDuration - flareDelay);
-				float flickering = Mathf.Sin(scale * 1.80f * scale * 1.80f) * Mathf.Sin(scale * 1.80f * scale * 1.80f);
+				float flickering = Mathf.Sin(scale * 1.8f * scale * 1.8f) * Mathf.Sin(scale * 1.8f * scale * 1.8f);
 				flickering *= flickerRatio + (1 - flickerRatio) * Mathf.Sin(Time.time * flickerScalar) * Mathf.Sin(Time.time * flickerScalar);
 				this.chosenFlareLight.intensity = faceStart + flickering * flickerDelta;
 				float dullAmount = Mathf.Abs(Mathf.Sin(scale * Mathf.PI));
-				this.dullScreen.alpha = dullAmount * 0.350f;
+				this.dullScreen.alpha = dullAmount * 0.35f;
 			}
 		}
 
 		if (this.isDucking != "NULL")
 		{
 			float timeElapsing = Time.time - this.duckStartTime;
-			if (!(timeElapsing <= this.duckDuration))
+			if (timeElapsing > this.duckDuration)
 			{
 				this.isDucking = "NULL";
 			}
 			else
 			{
-				float x = Mathf.Sin(timeElapsing / duckDuration * Mathf.PI * 0.50f);
+				float x = Mathf.Sin(timeElapsing / duckDuration * Mathf.PI * 0.5f);
 				float scale = x * x * (3 - 2 * x);
 				musicForDucking.volume = Mathf.Min(scale, 1f) * this.currentDeltaVolume + this.currentStartVolume;
 				float beep = Mathf.Min(scale, 1f) * this.soundFXdelta + this.soundFXstart;
@@ -144,7 +144,7 @@ public class EmotionManager : MonoBehaviour
 	public void AddScore(float score)
 	{
 		this.emotionScore = (this.emotionScore + score) / 2;
-		if (!(this.emotionScore <= this.emotionThreshold))
+		if (this.emotionScore > this.emotionThreshold)
 		{
 			this.flareDelay = UnityEngine.Random.Range(1f, 2f);
 			this.flareDuration = this.baseFlareDuration + this.flareDelay;
@@ -169,7 +169,7 @@ public class EmotionManager : MonoBehaviour
 		soundFXdelta = 1f;
 		this.currentStartVolume = musicForDucking.volume;
 		float target = this.emotionScore / 100;
-		if (!(target >= 0.150f))
+		if (target < 0.15f)
 		{
 			target = 0;
 		}

@@ -82,15 +82,15 @@ public class EnvironmentAudioManager : MonoBehaviour
 			{
 				float keyPosition = this.keyboardOrderString.LastIndexOf(this.lastChar);
 				keyPosition /= this.keyboardOrderString.Length;
-				whichKey.panStereo = (keyPosition * 2 - 1) * 0.750f;
+				whichKey.panStereo = (keyPosition * 2 - 1) * 0.75f;
 			}
 			else if (this.lastChar == ("\u0008")[0])
 			{
-				whichKey.panStereo = 0.8500f;
+				whichKey.panStereo = 0.85f;
 			}
 			else
 			{
-				whichKey.panStereo = 0.50f;
+				whichKey.panStereo = 0.5f;
 			}
 
 			whichKey.Play();

@@ -20,9 +20,9 @@ public class FadeUpQuick : MonoBehaviour
 	{
 		if (this.working)
 		{
-			if (!(Time.time >= this.dieTime))
+			if (Time.time < this.dieTime)
 			{
-				float scale = 1 - Mathf.Sin((dieTime - Time.time) / fadeTime * Mathf.PI * 0.50f);
+				float scale = 1 - Mathf.Sin((dieTime - Time.time) / fadeTime * Mathf.PI * 0.5f);
 				float smoothedScale = scale * scale * (3 - 2 * scale);
 				Image myImage = (Image)this.GetComponent(typeof(Image));
 				myImage.color = new Color(myImage.color.r, myImage.color.g, myImage.color.b, (smoothedScale * (this.end - this.start) + this.start));

@@ -31,9 +31,9 @@ public class FluroTubeManager : MonoBehaviour
 			tempColor = myMaterial.color;
 			tempColor.a = 1f;
 			myMaterial.color = tempColor;
-			if (!(UnityEngine.Random.Range((float)0, 1f) <= 0.9985f))
+			if (UnityEngine.Random.Range((float)0, 1f) > 0.9985f)
 			{
-				if (!(UnityEngine.Random.Range((float)0, 1f) <= 0.50f))
+				if (UnityEngine.Random.Range((float)0, 1f) > 0.5f)
 				{
 					this.state = 1;
 					audioS[UnityEngine.Random.Range(0, (audioS.Length))].Play();
@@ -49,13 +49,13 @@ public class FluroTubeManager : MonoBehaviour
 			}
 			else
 			{
-				newAlpha = 1f - Mathf.Abs(Mathf.Sin(Time.time - this.startedState)) * 0.1250f;
+				newAlpha = 1f - Mathf.Abs(Mathf.Sin(Time.time - this.startedState)) * 0.125f;
 				tempColor = myMaterial.color;
 				tempColor.a = newAlpha;
 				myMaterial.color = tempColor;
 			}
 		}
-		else if (!(Time.time <= this.startedState + this.duration))
+		else if (Time.time > this.startedState + this.duration)
 		{
 			this.state = 0;
 			this.startedState = Time.time;
@@ -63,7 +63,7 @@ public class FluroTubeManager : MonoBehaviour
 		else
 		{
 			newAlpha = Mathf.Abs(Mathf.Sin((Time.time - this.startedState) / duration * 60)) * Mathf.Abs(Mathf.Sin((Time.time - this.startedState) / duration * Mathf.PI));
-			newAlpha = 1f - newAlpha * 0.100f;
+			newAlpha = 1f - newAlpha * 0.1f;
 			tempColor = myMaterial.color;
 			tempColor.a = newAlpha;
 			myMaterial.color = tempColor;

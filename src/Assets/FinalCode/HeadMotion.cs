@@ -28,7 +28,7 @@ public class HeadMotion : MonoBehaviour
 	public float angleWobbleXspeed = 1f;
 	public float angleWobbleYspeed = 1f;
 	public float angleWobbleZspeed = 1f;
-	public float scaleWobbledelta = 0.250f;
+	public float scaleWobbledelta = 0.25f;
 	public float scaleWobbleSpeed = 0.4f;
 
 	public void Start()
@@ -44,9 +44,9 @@ public class HeadMotion : MonoBehaviour
 		{
 			Vector3 delta = new Vector3(this.destinationPosition.x + this.wobbleX * Mathf.Sin(Time.time * wobbleSpeedX) * Mathf.Cos(Time.time * wobbleSpeedX * 2), this.destinationPosition.y + this.wobbleY * Mathf.Sin(Time.time * wobbleSpeedY), this.destinationPosition.z + this.wobbleZ * Mathf.Sin(Time.time * wobbleSpeedZ));
 			Vector3 deltaDistance = delta - this.gameObject.transform.position;
-			if (!(deltaDistance.magnitude <= maxVelocity / 10))
+			if (deltaDistance.magnitude > maxVelocity / 10)
 			{
-				if (!(deltaDistance.magnitude <= maxVelocity))
+				if (deltaDistance.magnitude > maxVelocity)
 				{
 					this.gameObject.transform.position = this.gameObject.transform.position + maxVelocity / deltaDistance.magnitude * deltaDistance;
 				}
@@ -66,7 +66,7 @@ public class HeadMotion : MonoBehaviour
 			}
 
 			Quaternion dest = Quaternion.Euler(this.destinationAngles.x, this.destinationAngles.y, this.destinationAngles.z);
-			this.gameObject.transform.rotation = Quaternion.Slerp(this.gameObject.transform.rotation, dest, Time.deltaTime * 0.350f);
+			this.gameObject.transform.rotation = Quaternion.Slerp(this.gameObject.transform.rotation, dest, Time.deltaTime * 0.35f);
 			if (!this.moving)
 			{
 				this.destinationPosition = this.currentPosition;

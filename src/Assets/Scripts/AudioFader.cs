@@ -22,7 +22,7 @@ public class AudioFader : MonoBehaviour {
 		if(working == true){
 
 		//If we are not done yet...
-		if(!(Time.time >= dieTime)){
+		if(Time.time < dieTime){
 		
 		//http://stackoverflow.com/questions/9266588/c-sharp-implementation-of-unitys-smoothstep-algorithm
 
