@@ -76,26 +76,26 @@ public class NewUIDatabase : MonoBehaviour
 	public float deltaAim;
 	public virtual void  Awake ()
 	{
-		plotFlags = new UnityScript.Lang.Array(new object[]{0, 0, 0, 0, 0}).ToBuiltin(typeof(int)) as int[];
+		plotFlags = new int[] {0, 0, 0, 0, 0};
 		this.dataUID = new ArrayList();
-		string[] recordArray = this.textDatabase.text.Split("\n"[0]);
+		string[] recordArray = this.textDatabase.text.Split('\n');
 		for (int i = 1; i < recordArray.Length; i++)
 		{
-			string[] myLine = recordArray[i].Split(","[0]);
+			string[] myLine = recordArray[i].Split(',');
 			ArrayList dummyArray = new ArrayList();
 			dummyArray.Add(myLine[0]);
 			if (myLine.Length > 1)
 			{
 				dummyArray.Add(myLine[1]);
 				dummyArray.Add(myLine[2]);
-				string myRegex = Boo.Lang.Runtime.RuntimeServices.op_Addition(Regex.Replace(myLine[2].ToString(), "[^a-zA-Z0-9]", " "), " ");
+				string myRegex = Boo.Lang.Runtime.RuntimeServices.op_Addition(Regex.Replace(myLine[2], "[^a-zA-Z0-9]", " "), " ");
 				dummyArray.Add(myRegex);
 				dummyArray.Add(false);
 				dummyArray.Add(i - 1);
 				dummyArray.Add(myLine[3]);
 				dummyArray.Add("BLANK");
 				dummyArray.Add(myLine[4]);
-				string realTags = Regex.Replace(myLine[5].ToString(), "[;]", ",");
+				string realTags = Regex.Replace(myLine[5], "[;]", ",");
 				realTags = Regex.Replace(realTags, "[#]", "\n");
 				dummyArray.Add(realTags);
 				dummyArray.Add(myLine[6] == "TRUE");
@@ -390,7 +390,7 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual void  DrawHistoryList ()
 	{
-		if (((System.Collections.CollectionBase)this.historyList).Count > 0)
+		if (this.historyList.Count > 0)
 		{
 			System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.historyParent.transform);
 			while (enumerator.MoveNext())
@@ -405,9 +405,9 @@ public class NewUIDatabase : MonoBehaviour
 			{
 				string s = (string)enumerator2.Current;
 				UnityEngine.UI.Text history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
-				string sp = s.Split("("[0])[0];
+				string sp = s.Split('(')[0];
 				UnityRuntimeServices.Update(enumerator2, s);
-				string spe = Boo.Lang.Runtime.RuntimeServices.op_Addition(" (", s.Split("("[0])[1]);
+				string spe = Boo.Lang.Runtime.RuntimeServices.op_Addition(" (", s.Split('(')[1]);
 				UnityRuntimeServices.Update(enumerator2, s);
 				if (sp.Length > 15)
 				{
@@ -663,7 +663,7 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual object GetRandom ()
 	{
-		float rc = (float)this.recordsRead;
+		float rc = this.recordsRead;
 		rc /= 271;
 		float bias = rc * rc * rc / 2;
 		if (UnityEngine.Random.Range(0f, 1f) >= bias)
@@ -816,7 +816,7 @@ public class NewUIDatabase : MonoBehaviour
 		System.Collections.ArrayList finalList = new System.Collections.ArrayList();
 		searchString = Regex.Replace(searchString.ToLower(), "[^a-zA-Z0-9]", " ");
 		searchString = Regex.Replace(searchString, " {2,}", " ");
-		string[] searchArray = searchString.Split(" "[0]);
+		string[] searchArray = searchString.Split(' ');
 		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.dataUID);
 		while (enumerator.MoveNext())
 		{

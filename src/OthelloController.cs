@@ -94,7 +94,7 @@ public class OthelloController : MonoBehaviour {
 					}
 					else {
 						((Image)buttonArray[i].GetComponent(typeof(Image))).overrideSprite = Sprite.Create(cross, new Rect(0, 0, 32, 32), new Vector2(0.5f, 0.5f), 1);
-						((Image)buttonArray[i].GetComponent(typeof(Image))).color = new Color(118F/(255F), 0F, 1F, 1F);
+						((Image)buttonArray[i].GetComponent(typeof(Image))).color = new Color(118F/255F, 0F, 1F, 1F);
 					}
 					retVal = true;
 				}
@@ -226,7 +226,7 @@ public class OthelloController : MonoBehaviour {
 							for (;;) {
 								int u = x + (count * dx);
 								int v = y + (count * dy);
-								if (((((u < 0) || (v < 0)) || (u > 7)) || (v > 7))) {
+								if (u < 0 || v < 0 || u > 7 || v > 7) {
 									break;
 								}
 								if (BoardValue(u, v) == 0) {

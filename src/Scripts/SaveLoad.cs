@@ -39,13 +39,13 @@ public class SaveLoad : MonoBehaviour {
 	}
 
 	public virtual void DebugDump() {	
-		int i = (int)(0);
+		int i = 0;
 		foreach (object rawEntry in myMegaDatabase.dataUID) {
 			object entry = rawEntry;
 			if (!(entry is ArrayList)) {
 				entry = RuntimeServices.Coerce(entry, typeof(ArrayList));
 			}
-			ArrayList q = ((ArrayList)(entry));
+			ArrayList q = (ArrayList)entry;
 			print((("flag(" + i) + ") = ") + q[4]);
 			i += 1;
 		}
@@ -66,7 +66,7 @@ public class SaveLoad : MonoBehaviour {
 
 		UnityScript.Lang.Array exhumedTags = new UnityScript.Lang.Array();
 		UnityScript.Lang.Array exhumedFlags = new UnityScript.Lang.Array();
-		int k = (int)(0);
+		int k = 0;
 		
 		foreach( object rawEntry in myMegaDatabase.dataUID ) {
 			object entry = rawEntry;
@@ -196,7 +196,7 @@ public class SaveLoad : MonoBehaviour {
 		bf.Binder = new VersionDeserializationBinder ();
 		object loaded;
 		try {
-			loaded = bf.Deserialize( (Stream)file );
+			loaded = bf.Deserialize( file );
 		} finally {
 			file.Close ();
 		}
@@ -213,14 +213,14 @@ public class SaveLoad : MonoBehaviour {
 
 		String[] receivedTags = saveData.playerTags;
 		bool[] receivedFlags = saveData.playerFlags;
-		int j = (int)(0);
+		int j = 0;
 
 		foreach(object rawEntry in myMegaDatabase.dataUID) {
 			object entry = rawEntry;
 			if( !(entry is ArrayList) ) {
 				entry = RuntimeServices.Coerce( entry, typeof(ArrayList) );
 			}
-			ArrayList q = ((ArrayList)(entry));
+			ArrayList q = (ArrayList)entry;
 			q[7] = receivedTags[j];
 			q[4] = receivedFlags[j];
 			j += 1;
@@ -257,7 +257,7 @@ public class SaveLoad : MonoBehaviour {
 		myMegaDatabase.DoTextBox(myMegaDatabase.lastDetailID, myMegaDatabase.lastClickyBox);
 		myMegaDatabase.finishedGame = saveData.finishedGame;
 
-		int i = (int)(0);
+		int i = 0;
 		for(int w = 0; w < windows.Length; w++) { 
 			windows[w].transform.position = new Vector3(saveData.windowsPositionsX[i], 
 				saveData.windowsPositionsY[i], windows[w].transform.position.z);

@@ -27,7 +27,7 @@ public class TitleLetter : MonoBehaviour {
 				theCanvas.gameObject.SetActive(true);
 				gameCamera.gameObject.SetActive(true);
 				crossFader.gameObject.SetActive(true);
-				crossFader.CrossFadeAlpha((float)0, (float)2, false);
+				crossFader.CrossFadeAlpha(0, 2, false);
 				AudioFader af = (AudioFader)mySoundFX.GetComponent(typeof(AudioFader));
 				af.StartFade(2);
 				mynewMusic.Play();
@@ -40,7 +40,7 @@ public class TitleLetter : MonoBehaviour {
 
 	public virtual void KickOff() {
 		timeToDie = Time.time + 2;
-		((Text)GetComponent(typeof(Text))).CrossFadeAlpha((float)0, (float)4, true);
+		((Text)GetComponent(typeof(Text))).CrossFadeAlpha(0, 4, true);
 		state = 1;
 	}
 

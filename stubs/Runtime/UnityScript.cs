@@ -8,8 +8,6 @@ namespace UnityScript.Lang
 	{
 		public Array() { }
 
-		public Array(params object[] items) { foreach (object o in items) List.Add(o); }
-
 		public static implicit operator Array(System.Array builtin)
 		{
 			var a = new Array();

@@ -75,16 +75,16 @@ public class EnvironmentAudioManager : MonoBehaviour
 			else
 			{
 				this.alternateKeys = 0;
-				whichKey = this.keyboardSFX[(int)UnityEngine.Random.Range(lastIndex * 2f / 3f, (float)lastIndex)];
+				whichKey = this.keyboardSFX[(int)UnityEngine.Random.Range(lastIndex * 2f / 3f, lastIndex)];
 			}
 
-			if (this.keyboardOrderString.Contains(("" + this.lastChar)))
+			if (this.keyboardOrderString.Contains("" + this.lastChar))
 			{
 				float keyPosition = this.keyboardOrderString.LastIndexOf(this.lastChar);
 				keyPosition /= this.keyboardOrderString.Length;
 				whichKey.panStereo = (keyPosition * 2 - 1) * 0.75f;
 			}
-			else if (this.lastChar == ("\u0008")[0])
+			else if (this.lastChar == '\b')
 			{
 				whichKey.panStereo = 0.85f;
 			}
@@ -94,7 +94,7 @@ public class EnvironmentAudioManager : MonoBehaviour
 			}
 
 			whichKey.Play();
-			this.lastChar = ("\u0008")[0];
+			this.lastChar = '\b';
 		}
 	}
 

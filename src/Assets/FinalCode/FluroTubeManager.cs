@@ -31,17 +31,17 @@ public class FluroTubeManager : MonoBehaviour
 			tempColor = myMaterial.color;
 			tempColor.a = 1f;
 			myMaterial.color = tempColor;
-			if (UnityEngine.Random.Range((float)0, 1f) > 0.9985f)
+			if (UnityEngine.Random.Range(0f, 1f) > 0.9985f)
 			{
-				if (UnityEngine.Random.Range((float)0, 1f) > 0.5f)
+				if (UnityEngine.Random.Range(0f, 1f) > 0.5f)
 				{
 					this.state = 1;
-					audioS[UnityEngine.Random.Range(0, (audioS.Length))].Play();
+					audioS[UnityEngine.Random.Range(0, audioS.Length)].Play();
 				}
 				else
 				{
 					this.state = 2;
-					audioS[UnityEngine.Random.Range(0, (audioS.Length))].Play();
+					audioS[UnityEngine.Random.Range(0, audioS.Length)].Play();
 				}
 
 				this.startedState = Time.time;

@@ -81,7 +81,7 @@ public class ChatBox : MonoBehaviour {
 				AddText ("要那样做了吗？", Color.red);
 
 
-				((Selectable) myInputField).interactable = true;
+				myInputField.interactable = true;
 
 
 				state = "MotherQuestion";
@@ -199,15 +199,15 @@ public class ChatBox : MonoBehaviour {
 				
 				LogOn ();
 				
-				((Selectable) myInputField).interactable = false;
+				myInputField.interactable = false;
 				
 				waitTilTime = Time.time + 2f;
 				
 				waitingForResponse = 8;	
 			}else if(waitingForResponse == 8){
 				
-				((Component) myInputField).gameObject.SetActive(true);
-				((Selectable) myInputField).interactable = true;
+				myInputField.gameObject.SetActive(true);
+				myInputField.interactable = true;
 				
 				secondPingText = secondPingText + 1;
 				
@@ -234,23 +234,23 @@ public class ChatBox : MonoBehaviour {
 }
 	public void FocusInput(){
 	
-		((Selectable) myInputField).Select ();
+		myInputField.Select ();
 		myInputField.ActivateInputField ();
 	}
 
 	public void LogOff(){
 
-		((Selectable) myInputField).interactable = false; //Disable text
-		((Component) myChatButton).gameObject.SetActive (true); //Switch to open button
+		myInputField.interactable = false; //Disable text
+		myChatButton.gameObject.SetActive (true); //Switch to open button
 	
 	}
 
 	public void LogOn () {
 
-		((Component) myInputField).gameObject.SetActive(true);
-		((Selectable) myInputField).interactable = true;
+		myInputField.gameObject.SetActive(true);
+		myInputField.interactable = true;
 		
-		((Component) myChatButton).gameObject.SetActive (false);
+		myChatButton.gameObject.SetActive (false);
 
 
 	}
@@ -261,7 +261,7 @@ public class ChatBox : MonoBehaviour {
 		if(waitingForResponse == 99){waitingForResponse = 7;}
 
 		//If we are someone who has left Mal, remind of this situation.
-		if(state == "LockedOff"){((Component) userOfflineMsg).gameObject.SetActive(true);}
+		if(state == "LockedOff"){userOfflineMsg.gameObject.SetActive(true);}
 
 	}
 
@@ -346,7 +346,7 @@ public class ChatBox : MonoBehaviour {
 
 	myInputField.text = string.Empty;
 
-	((Selectable) myInputField).interactable = false;
+	myInputField.interactable = false;
 
 	string returnString = "Archive_PC: " + attemptText;
 
@@ -363,13 +363,13 @@ public class ChatBox : MonoBehaviour {
 				waitingForResponse = 1;
 				waitTilTime = Time.time + 4;
 
-				((Selectable) myInputField).interactable = false;
+				myInputField.interactable = false;
 
 			}else{ //First no to : "did you do it"?
 				waitingForResponse = 2;
 				waitTilTime = Time.time + 2;
 
-				((Selectable) myInputField).interactable = false;
+				myInputField.interactable = false;
 
 			}
 		}
@@ -380,13 +380,13 @@ public class ChatBox : MonoBehaviour {
 						waitingForResponse = 1;
 						waitTilTime = Time.time + 4;
 
-						((Selectable) myInputField).interactable = false;
+						myInputField.interactable = false;
 
 					}else{ //Second no to : "did you do it"? Repeat sessions.
 						waitingForResponse = 12;
 						waitTilTime = Time.time + 2;
 
-						((Selectable) myInputField).interactable = false;
+						myInputField.interactable = false;
 
 					}
 				}
@@ -397,13 +397,13 @@ public class ChatBox : MonoBehaviour {
 				waitingForResponse = 3;
 				waitTilTime = Time.time + 3.5f;
 
-				((Selectable) myInputField).interactable = false;
+				myInputField.interactable = false;
 
 			}else{ //No to the mom question.
 				waitingForResponse = 4;
 				waitTilTime = Time.time + 3.5f;
 
-				((Selectable) myInputField).interactable = false;
+				myInputField.interactable = false;
 
 			}
 		}
