@@ -88,7 +88,7 @@ public class NewUIDatabase : MonoBehaviour
 			{
 				dummyArray.Add(myLine[1]);
 				dummyArray.Add(myLine[2]);
-				string myRegex = Boo.Lang.Runtime.RuntimeServices.op_Addition(Regex.Replace(myLine[2], "[^a-zA-Z0-9]", " "), " ");
+				string myRegex = Regex.Replace(myLine[2], "[^a-zA-Z0-9]", " ") + " ";
 				dummyArray.Add(myRegex);
 				dummyArray.Add(false);
 				dummyArray.Add(i - 1);
@@ -193,11 +193,11 @@ public class NewUIDatabase : MonoBehaviour
 		}
 		else
 		{
-			this.summaryText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.databaseData.Count.ToString(), "条目已找到。");
+			this.summaryText.text = this.databaseData.Count.ToString() + "条目已找到。";
 		}
 		if (this.databaseData.Count > this.databaseMaximumQuery)
 		{
-			this.summaryText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.summaryText.text, " 访问权限受限 可访问前"), this.databaseMaximumQuery), " 项条目。");
+			this.summaryText.text = this.summaryText.text + " 访问权限受限 可访问前" + this.databaseMaximumQuery + " 项条目。";
 		}
 		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.panelParent.transform);
 		while (enumerator.MoveNext())
@@ -272,7 +272,7 @@ public class NewUIDatabase : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				string current = (string)enumerator.Current;
-				body = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(body, "%"), current.Substring(0, current.IndexOf(" ("))), "%");
+				body = body + "%" + current.Substring(0, current.IndexOf(" (")) + "%";
 				UnityRuntimeServices.Update(enumerator, current);
 			}
 			string subject = "Her Story Wordcloud Submission";
@@ -304,14 +304,14 @@ public class NewUIDatabase : MonoBehaviour
 		{
 			this.databaseMaximumQuery = 15;
 			this.myTextField.text = string.Empty;
-			this.summaryText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("账号已解锁。最大搜索数量已扩充至", this.databaseMaximumQuery), ".");
+			this.summaryText.text = "账号已解锁。最大搜索数量已扩充至" + this.databaseMaximumQuery + ".";
 			this.DoSteamAchievement("Achievement_Unlock");
 		}
 		else if (this.myTextField.text == "XYZZY_1789")
 		{
 			this.databaseMaximumQuery = 275;
 			this.myTextField.text = string.Empty;
-			this.summaryText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("账号已解锁。最大搜索数量已扩充至", this.databaseMaximumQuery), ".");
+			this.summaryText.text = "账号已解锁。最大搜索数量已扩充至" + this.databaseMaximumQuery + ".";
 		}
 		else if (this.myTextField.text.ToLower().Contains("admin_"))
 		{
@@ -360,16 +360,16 @@ public class NewUIDatabase : MonoBehaviour
 			}
 			if (this.myTextField.text.ToLower() != currentText.ToLower())
 			{
-				this.historyList.Push(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text, " ("), this.databaseData.Count), ")"));
+				this.historyList.Push(this.myTextField.text + " (" + this.databaseData.Count + ")");
 				UnityEngine.UI.Text history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
 				string truncText = null;
 				if (this.myTextField.text.Length > 15)
 				{
-					truncText = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text.Substring(0, 13), "..."), " ("), this.databaseData.Count), ")");
+					truncText = this.myTextField.text.Substring(0, 13) + "..." + " (" + this.databaseData.Count + ")";
 				}
 				else
 				{
-					truncText = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.myTextField.text, " ("), this.databaseData.Count.ToString()), ")");
+					truncText = this.myTextField.text + " (" + this.databaseData.Count.ToString() + ")";
 				}
 				history.text = truncText;
 				((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = this.myTextField.text;
@@ -407,16 +407,16 @@ public class NewUIDatabase : MonoBehaviour
 				UnityEngine.UI.Text history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
 				string sp = s.Split('(')[0];
 				UnityRuntimeServices.Update(enumerator2, s);
-				string spe = Boo.Lang.Runtime.RuntimeServices.op_Addition(" (", s.Split('(')[1]);
+				string spe = " (" + s.Split('(')[1];
 				UnityRuntimeServices.Update(enumerator2, s);
 				if (sp.Length > 15)
 				{
-					history.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(sp.Substring(0, 13), "..."), spe);
+					history.text = sp.Substring(0, 13) + "..." + spe;
 					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = sp;
 				}
 				else
 				{
-					history.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(sp, spe);
+					history.text = sp + spe;
 					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = sp;
 				}
 				history.transform.SetParent(this.historyParent.transform, false);
@@ -429,7 +429,7 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual UnityEngine.Texture2D getThumbnail (string dayIndexString)
 	{
-		string path = Regex.Replace(Boo.Lang.Runtime.RuntimeServices.op_Addition("thumbs/D", dayIndexString), " ", string.Empty);
+		string path = Regex.Replace("thumbs/D" + dayIndexString, " ", string.Empty);
 		return (UnityEngine.Texture2D)Resources.Load(path, typeof(UnityEngine.Texture2D));
 	}
 	public virtual UnityScript.Lang.Array RecordQuery ()
@@ -821,29 +821,29 @@ public class NewUIDatabase : MonoBehaviour
 		while (enumerator.MoveNext())
 		{
 			ArrayList work = (ArrayList)enumerator.Current;
-			string clippedLine = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(work[3].ToString().ToLower(), " "), Regex.Replace(work[7].ToString().ToLower(), "[^a-zA-Z0-9]", " ")), " ");
+			string clippedLine = work[3].ToString().ToLower() + " " + Regex.Replace(work[7].ToString().ToLower(), "[^a-zA-Z0-9]", " ") + " ";
 			UnityRuntimeServices.Update(enumerator, work);
 			int myMarker = 0;
 			for (int i = 0; i < searchArray.Length; i++)
 			{
-				string strippedSearch = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", searchArray[i]), " ");
+				string strippedSearch = " " + searchArray[i] + " ";
 				string sSearch = strippedSearch;
 				string esSearch = strippedSearch;
 				if (searchArray[i].EndsWith("es"))
 				{
-					sSearch = Boo.Lang.Runtime.RuntimeServices.op_Addition(strippedSearch.Remove(strippedSearch.Length - 3), " ");
-					esSearch = Boo.Lang.Runtime.RuntimeServices.op_Addition(strippedSearch.Remove(strippedSearch.Length - 2), " ");
+					sSearch = strippedSearch.Remove(strippedSearch.Length - 3) + " ";
+					esSearch = strippedSearch.Remove(strippedSearch.Length - 2) + " ";
 				}
 				else
 				{
 					if (searchArray[i].ToLower().EndsWith("s"))
 					{
-						sSearch = Boo.Lang.Runtime.RuntimeServices.op_Addition(strippedSearch.Remove(strippedSearch.Length - 2), " ");
+						sSearch = strippedSearch.Remove(strippedSearch.Length - 2) + " ";
 					}
 					else
 					{
-						esSearch = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", searchArray[i].ToLower()), "es ");
-						sSearch = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", searchArray[i].ToLower()), "s ");
+						esSearch = " " + searchArray[i].ToLower() + "es ";
+						sSearch = " " + searchArray[i].ToLower() + "s ";
 					}
 				}
 				if (clippedLine.Contains(strippedSearch) || clippedLine.Contains(sSearch) || clippedLine.Contains(esSearch))
@@ -938,9 +938,9 @@ public class NewUIDatabase : MonoBehaviour
 		subject = this.MyEscapeURL(subject);
 		print(this.XOR(body));
 		print(this.UNXOR(this.XOR(body)));
-		body = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("<", this.XOR(body)), ">");
+		body = "<" + this.XOR(body) + ">";
 		body = this.MyEscapeURL(body);
-		Application.OpenURL(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("mailto:", recipient), "?subject="), subject), "&body="), body));
+		Application.OpenURL("mailto:" + recipient + "?subject=" + subject + "&body=" + body);
 	}
 	public virtual string MyEscapeURL (string url)
 	{
@@ -956,7 +956,7 @@ public class NewUIDatabase : MonoBehaviour
 		{
 			ord = message[i];
 			mod = i % key.Length;
-			secure_message = Boo.Lang.Runtime.RuntimeServices.op_Addition(secure_message, System.Convert.ToChar(ord + mod));
+			secure_message = secure_message + System.Convert.ToChar(ord + mod);
 		}
 		return secure_message;
 	}
@@ -970,7 +970,7 @@ public class NewUIDatabase : MonoBehaviour
 		{
 			ord = message[i];
 			mod = i % key.Length;
-			unsecure_message = Boo.Lang.Runtime.RuntimeServices.op_Addition(unsecure_message, System.Convert.ToChar(ord - mod));
+			unsecure_message = unsecure_message + System.Convert.ToChar(ord - mod);
 		}
 		return unsecure_message;
 	}
@@ -980,7 +980,7 @@ public class NewUIDatabase : MonoBehaviour
 		{
 			if (this.steamAchievementObject.gameObject.activeSelf)
 			{
-				UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Requesting Steam Achievement: ", ach_id));
+				UnityEngine.Debug.Log("Requesting Steam Achievement: " + ach_id);
 				this.steamAchievementObject.RequestUnlockAchievement(ach_id);
 			}
 		}

@@ -5,8 +5,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string lhs, object rhs) { return lhs + rhs; }
-
 		public static object Coerce(object value, Type toType)
 		{
 			if (value == null || toType.IsInstanceOfType(value)) return value;
