@@ -82,29 +82,29 @@ public class NewUIDatabase : MonoBehaviour
 		for (int i = 1; i < recordArray.Length; i++)
 		{
 			string[] myLine = recordArray[i].Split(',');
-			ArrayList dummyArray = new ArrayList();
-			dummyArray.Add(myLine[0]);
+			ArrayList clip = new ArrayList();
+			clip.Add(myLine[0]);
 			if (myLine.Length > 1)
 			{
-				dummyArray.Add(myLine[1]);
-				dummyArray.Add(myLine[2]);
-				string myRegex = Regex.Replace(myLine[2], "[^a-zA-Z0-9]", " ") + " ";
-				dummyArray.Add(myRegex);
-				dummyArray.Add(false);
-				dummyArray.Add(i - 1);
-				dummyArray.Add(myLine[3]);
-				dummyArray.Add("BLANK");
-				dummyArray.Add(myLine[4]);
+				clip.Add(myLine[1]);
+				clip.Add(myLine[2]);
+				string searchText = Regex.Replace(myLine[2], "[^a-zA-Z0-9]", " ") + " ";
+				clip.Add(searchText);
+				clip.Add(false);
+				clip.Add(i - 1);
+				clip.Add(myLine[3]);
+				clip.Add("BLANK");
+				clip.Add(myLine[4]);
 				string realTags = Regex.Replace(myLine[5], "[;]", ",");
 				realTags = Regex.Replace(realTags, "[#]", "\n");
-				dummyArray.Add(realTags);
-				dummyArray.Add(myLine[6] == "TRUE");
-				dummyArray.Add(myLine[7] == "TRUE");
-				dummyArray.Add(myLine[8] == "TRUE");
-				dummyArray.Add(myLine[9] == "TRUE");
-				dummyArray.Add(myLine[10] == "TRUE");
-				dummyArray.Add(UnityBuiltins.parseInt(myLine[11]));
-				this.dataUID.Add(dummyArray);
+				clip.Add(realTags);
+				clip.Add(myLine[6] == "TRUE");
+				clip.Add(myLine[7] == "TRUE");
+				clip.Add(myLine[8] == "TRUE");
+				clip.Add(myLine[9] == "TRUE");
+				clip.Add(myLine[10] == "TRUE");
+				clip.Add(UnityBuiltins.parseInt(myLine[11]));
+				this.dataUID.Add(clip);
 			}
 		}
 		if (this.mySaveController.SaveExists())
@@ -210,18 +210,18 @@ public class NewUIDatabase : MonoBehaviour
 		System.Collections.IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(this.databaseData);
 		while (enumerator2.MoveNext())
 		{
-			ArrayList fixData = (ArrayList)enumerator2.Current;
+			ArrayList clip = (ArrayList)enumerator2.Current;
 			if (queryNumber < this.databaseMaximumQuery)
 			{
-				object[] myArray = fixData.ToArray();
-				UnityRuntimeServices.Update(enumerator2, fixData);
+				object[] myArray = clip.ToArray();
+				UnityRuntimeServices.Update(enumerator2, clip);
 				UnityEngine.UI.Image imageBox = UnityEngine.Object.Instantiate(this.imageBoxPrefab);
 				imageBox.transform.SetParent(this.panelParent.transform, false);
 				imageBox.rectTransform.anchoredPosition = new Vector2(105 * queryNumber, 0);
 				imageBox.overrideSprite = Sprite.Create(this.getThumbnail((string)myArray[8]), new Rect(0, 0, 320, 241), new Vector2(0.5f, 0.5f), 1);
-				ClickyBox loc_ClickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
-				loc_ClickyBox.masterDatabaseObject = this;
-				loc_ClickyBox.myIndex = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(myArray[5]);
+				ClickyBox clickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
+				clickyBox.masterDatabaseObject = this;
+				clickyBox.myIndex = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(myArray[5]);
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(myArray[4], true))
 				{
 					((UnityEngine.UI.Image)imageBox.GetComponent(typeof(UnityEngine.UI.Image))).color = new Color(0.75f, 0.75f, 0.75f, 1);
@@ -294,9 +294,9 @@ public class NewUIDatabase : MonoBehaviour
 			this.hourGlassOn = true;
 			this.myHeadController.LeanOut();
 			yield return null;
-			ArrayList dummyArray = new ArrayList();
-			dummyArray.Add(this.GetRandom());
-			this.databaseData = dummyArray;
+			ArrayList randomResult = new ArrayList();
+			randomResult.Add(this.GetRandom());
+			this.databaseData = randomResult;
 			this.myTextField.text = string.Empty;
 			this.DoSteamAchievement("Achievement_Random");
 		}
@@ -405,19 +405,19 @@ public class NewUIDatabase : MonoBehaviour
 			{
 				string s = (string)enumerator2.Current;
 				UnityEngine.UI.Text history = UnityEngine.Object.Instantiate(this.historyItemPrefab);
-				string sp = s.Split('(')[0];
+				string searchText = s.Split('(')[0];
 				UnityRuntimeServices.Update(enumerator2, s);
-				string spe = " (" + s.Split('(')[1];
+				string countText = " (" + s.Split('(')[1];
 				UnityRuntimeServices.Update(enumerator2, s);
-				if (sp.Length > 15)
+				if (searchText.Length > 15)
 				{
-					history.text = sp.Substring(0, 13) + "..." + spe;
-					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = sp;
+					history.text = searchText.Substring(0, 13) + "..." + countText;
+					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = searchText;
 				}
 				else
 				{
-					history.text = sp + spe;
-					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = sp;
+					history.text = searchText + countText;
+					((HistoryItem)history.GetComponent(typeof(HistoryItem))).rawSearch = searchText;
 				}
 				history.transform.SetParent(this.historyParent.transform, false);
 				history.rectTransform.anchoredPosition = new Vector2(10, -10 - 20 * queryNumber);
@@ -465,9 +465,9 @@ public class NewUIDatabase : MonoBehaviour
 			imageBox.rectTransform.anchoredPosition = new Vector2(105 * queryNumber, 0);
 			ArrayList thisClip = (ArrayList)this.dataUID[list[i]];
 			imageBox.overrideSprite = Sprite.Create(this.getThumbnail((string)thisClip[8]), new Rect(0, 0, 320, 241), new Vector2(0.5f, 0.5f), 1);
-			ClickyBox loc_ClickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
-			loc_ClickyBox.masterDatabaseObject = this;
-			loc_ClickyBox.myIndex = list[i];
+			ClickyBox clickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
+			clickyBox.masterDatabaseObject = this;
+			clickyBox.myIndex = list[i];
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisClip[4], true))
 			{
 				((UnityEngine.UI.Image)imageBox.GetComponent(typeof(UnityEngine.UI.Image))).color = new Color(0.75f, 0.75f, 0.75f, 1);
@@ -480,7 +480,7 @@ public class NewUIDatabase : MonoBehaviour
 			}
 			if (this.lastDetailID == list[i])
 			{
-				this.lastClickyBox = loc_ClickyBox;
+				this.lastClickyBox = clickyBox;
 			}
 			queryNumber++;
 		}
@@ -663,9 +663,9 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual object GetRandom ()
 	{
-		float rc = this.recordsRead;
-		rc /= 271;
-		float bias = rc * rc * rc / 2;
+		float readShare = this.recordsRead;
+		readShare /= 271;
+		float bias = readShare * readShare * readShare / 2;
 		if (UnityEngine.Random.Range(0f, 1f) >= bias)
 		{
 			float rand = UnityEngine.Random.Range(0f, 1f);
@@ -734,9 +734,9 @@ public class NewUIDatabase : MonoBehaviour
 			imageBox.transform.SetParent(this.panelParentSession.transform, false);
 			imageBox.rectTransform.anchoredPosition = new Vector2(105 * queryNumber, 0);
 			imageBox.overrideSprite = Sprite.Create(this.getThumbnail((string)thisClip[8]), new Rect(0, 0, 320, 241), new Vector2(0.5f, 0.5f), 1);
-			ClickyBox loc_ClickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
-			loc_ClickyBox.masterDatabaseObject = this;
-			loc_ClickyBox.myIndex = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(thisClip[5]);
+			ClickyBox clickyBox = (ClickyBox)imageBox.GetComponent(typeof(ClickyBox));
+			clickyBox.masterDatabaseObject = this;
+			clickyBox.myIndex = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(thisClip[5]);
 			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(thisClip[4], true))
 			{
 				((UnityEngine.UI.Image)imageBox.GetComponent(typeof(UnityEngine.UI.Image))).color = new Color(0.75f, 0.75f, 0.75f, 1);
@@ -871,19 +871,19 @@ public class NewUIDatabase : MonoBehaviour
 	}
 	public virtual void  MoveIcons ()
 	{
-		UnityScript.Lang.Array lang_Array = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array icons = new UnityScript.Lang.Array();
 		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.desktopContainer.transform);
 		while (enumerator.MoveNext())
 		{
 			Transform myChildTransform = (Transform)enumerator.Current;
-			lang_Array.Add(myChildTransform.gameObject);
+			icons.Add(myChildTransform.gameObject);
 			UnityRuntimeServices.Update(enumerator, myChildTransform);
 		}
 		System.Collections.IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(this.recycleBin.transform);
 		while (enumerator2.MoveNext())
 		{
 			Transform myChildTransform2 = (Transform)enumerator2.Current;
-			lang_Array.Add(myChildTransform2.gameObject);
+			icons.Add(myChildTransform2.gameObject);
 			UnityRuntimeServices.Update(enumerator2, myChildTransform2);
 		}
 		RectTransform myRectTransform = null;
@@ -892,7 +892,7 @@ public class NewUIDatabase : MonoBehaviour
 		while (enumerator3.MoveNext())
 		{
 			string iconName = (string)enumerator3.Current;
-			System.Collections.IEnumerator enumerator4 = UnityRuntimeServices.GetEnumerator(lang_Array);
+			System.Collections.IEnumerator enumerator4 = UnityRuntimeServices.GetEnumerator(icons);
 			while (enumerator4.MoveNext())
 			{
 				GameObject icon = (GameObject)enumerator4.Current;
@@ -914,7 +914,7 @@ public class NewUIDatabase : MonoBehaviour
 		while (enumerator5.MoveNext())
 		{
 			string iconName = (string)enumerator5.Current;
-			System.Collections.IEnumerator enumerator6 = UnityRuntimeServices.GetEnumerator(lang_Array);
+			System.Collections.IEnumerator enumerator6 = UnityRuntimeServices.GetEnumerator(icons);
 			while (enumerator6.MoveNext())
 			{
 				GameObject icon = (GameObject)enumerator6.Current;

@@ -137,26 +137,26 @@ public class SaveLoad : MonoBehaviour {
 		saveData.searchString = myMegaDatabase.myTextField.text;
 		saveData.detailID = myMegaDatabase.lastDetailID;
 
-		UnityScript.Lang.Array eechesText = new UnityScript.Lang.Array();
-		UnityScript.Lang.Array eechesColor = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array chatTexts = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array chatColors = new UnityScript.Lang.Array();
 
 		foreach (Transform line in myChatContainer.transform) {						
 			Text texCom = (Text)line.GetComponent(typeof(Text));
-			eechesText.Add(texCom.text);
+			chatTexts.Add(texCom.text);
 			
 			if(texCom.color == Color.grey) {
-				eechesColor.Add("grey");
+				chatColors.Add("grey");
 			} else if (texCom.color == Color.red) {
-				eechesColor.Add("red");
+				chatColors.Add("red");
 			} else if (texCom.color == Color.blue) {
-				eechesColor.Add("blue");
+				chatColors.Add("blue");
 			} else {
-				eechesColor.Add("dGrey");
+				chatColors.Add("dGrey");
 			}			
 		}
 
-		saveData.chatStrings = (string[]) eechesText.ToBuiltin(typeof(string));
-		saveData.chatColors = (string[]) eechesColor.ToBuiltin(typeof(string));
+		saveData.chatStrings = (string[]) chatTexts.ToBuiltin(typeof(string));
+		saveData.chatColors = (string[]) chatColors.ToBuiltin(typeof(string));
 		saveData.chatResponse = myChatBox.waitingForResponse;
 		saveData.chatState = myChatBox.state;
 		saveData.chatButton = myChatBox.myChatButton.gameObject.activeSelf;
