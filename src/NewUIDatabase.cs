@@ -365,7 +365,7 @@ public class NewUIDatabase : MonoBehaviour
 				string truncText = null;
 				if (this.myTextField.text.Length > 15)
 				{
-					truncText = this.myTextField.text.Substring(0, 13) + "..." + " (" + this.databaseData.Count + ")";
+					truncText = this.myTextField.text.Substring(0, 13) + "... (" + this.databaseData.Count + ")";
 				}
 				else
 				{
